@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EffectOneTime : MonoBehaviour
+{
+
+	public void Hide ()
+	{
+		gameObject.SetActive (false);
+	}
+
+}

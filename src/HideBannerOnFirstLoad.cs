@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class HideBannerOnFirstLoad : MonoBehaviour
+{
+
+	void Start ()
+	{
+	}
+
+
+
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class ManaScript : MonoBehaviour
+{
+    public Text numMana;
+
+    // Use this for initialization
+    void Start()
+    {
+        numMana.text = DataScript.Instance.GetNumItemMana() + string.Empty;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Polled every frame so the count follows DataScript without a callback.
+        numMana.text = DataScript.Instance.GetNumItemMana() + string.Empty;
+    }
+}
