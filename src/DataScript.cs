@@ -216,6 +216,7 @@ public class DataScript : MonoBehaviour
 	{
 		int curCoin = PlayerPrefs.GetInt ("Coin");
 		curCoin += num;
+		coin = curCoin;
 		PlayerPrefs.SetInt ("Coin", curCoin);
 		PlayerPrefs.Save ();
 	}

@@ -1,15 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum GameState
-{
-    MainMenu,
-    Playing,
-    Paused,
-    GameOver,
-}
-
-public delegate void OnStateChangeHandler ();
 public class GameController : MonoBehaviour {
 
     
