@@ -236,7 +236,7 @@ namespace UnityEngine
                 map[c] = copy;
             }
             go.transform = (Transform)map[source.transform];
-            go.transform.children.Clear();
+            go.transform.children = new List<Transform>();
             go.transform.parent = parent;
             Add(go);
             foreach (Transform child in source.transform.children)

@@ -105,7 +105,7 @@ namespace UnityEngine
             }
             bool wasActive = activeInHierarchy;
             activeSelf = value;
-            if (inScene && wasActive != activeInHierarchy)
+            if (inScene && !Engine.building && wasActive != activeInHierarchy)
             {
                 Engine.ChangeActive(this, value);
             }
@@ -272,7 +272,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        internal readonly List<Transform> children = new List<Transform>();
+        internal List<Transform> children = new List<Transform>();
         private Transform parentTransform;
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
