@@ -23,7 +23,7 @@ public abstract class GameTest
     /// <summary>A launch after the first, with character 0 unlocked and the tutorial seen.</summary>
     protected static void Returning(int characterId = 0)
     {
-        PlayerPrefs.SetInt("removeAds", 0);
+        PlayerPrefs.SetInt("removeAds", PlayerPrefs.GetInt("removeAds"));
         PlayerPrefs.SetInt(characterId.ToString(), 1);
         PlayerPrefs.SetInt("currentId", characterId);
         PlayerPrefs.SetInt("firstTime", 0);
@@ -67,12 +67,31 @@ public abstract class GameTest
         get { return ((GoogleMobileAds.AdClient)AdmobManager.Instance.bannerClient).visible; }
     }
 
-    /// <summary>The game scene for a returning player, with the spawner stopped so the test places enemies.</summary>
+    /// <summary>The game, played from the menu by a returning player, with the spawner stopped so the test places enemies.</summary>
     protected static void Game(int characterId = 0)
     {
         Returning(characterId);
-        Load(1);
+        Load(0);
+        Click("Play");
+        Engine.Frame();
         Spawner.instance.enabled = false;
+    }
+
+    /// <summary>What the action prints.</summary>
+    protected static string Captured(System.Action action)
+    {
+        System.IO.TextWriter console = System.Console.Out;
+        System.IO.StringWriter output = new System.IO.StringWriter();
+        System.Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            System.Console.SetOut(console);
+        }
+        return output.ToString();
     }
 
     /// <summary>An enemy of that type from the spawner, on that side of the player.</summary>

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -235,25 +234,18 @@ public class MenuTests : GameTest
     [Fact]
     public void LinksOpenTheOtherGamesAndRatingPage()
     {
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try
+        PlayerPrefs.SetInt("rate", 4);
+        Returning();
+        Load(0);
+        string output = Captured(() =>
         {
-            PlayerPrefs.SetInt("rate", 4);
-            Returning();
-            Load(0);
             Click("SaiyanGame");
             Click("NinjaGame");
             Click("Rate");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("open https://play.google.com/store/apps/details?id=com.brabevel.minisaiyantapbattle", output.ToString());
-        Assert.Contains("open https://play.google.com/store/apps/details?id=com.brabevel.ninja.akatsuki", output.ToString());
-        Assert.Contains("id=com.elbetor.animewar", output.ToString());
+        });
+        Assert.Contains("open https://play.google.com/store/apps/details?id=com.brabevel.minisaiyantapbattle", output);
+        Assert.Contains("open https://play.google.com/store/apps/details?id=com.brabevel.ninja.akatsuki", output);
+        Assert.Contains("id=com.elbetor.animewar", output);
         Assert.Equal(77, PlayerPrefs.GetInt("rate"));
     }
 }
