@@ -1,0 +1,130 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests : GameTest
+{
+    static float PlayerX
+    {
+        get { return PlayerController.Instance.transform.position.x; }
+    }
+
+    [Fact]
+    public void ZombieStopsAtThePlayerAndStrikes()
+    {
+        Game();
+        EnemyScript zombie = Spawn<EnemyScript>(1, "right");
+        Assert.True(Until(() => zombie.isNearPlayer));
+        float stoppedAt = zombie.transform.position.x;
+        Assert.True(Until(() => PlayerController.Instance.health == 3, 2));
+        Assert.Equal(stoppedAt, zombie.transform.position.x);
+    }
+
+    [Fact]
+    public void ChargerPausesThenRunsThroughThePlayerAndWrapsAtTheScreenEdge()
+    {
+        Game();
+        FastAttackEnemy volka = Spawn<FastAttackEnemy>(2, "left");
+        Assert.True(Until(() => volka.hasStop));
+        Assert.Equal("PrepareFastAttack", volka.animator.currentState);
+        Assert.True(Until(() => volka.transform.position.x > PlayerX, 2));
+        Assert.Equal(3, PlayerController.Instance.health);
+        Assert.True(Until(() => volka.transform.position.x < PlayerX - 5, 3));
+        Assert.False(volka.hasTouchPlayer);
+    }
+
+    [Fact]
+    public void LongAttackerPausesOnceThenApproachesAndAttacks()
+    {
+        Game();
+        LongAttacker omija = Spawn<LongAttacker>(3, "right");
+        Assert.True(Until(() => omija.hasStop));
+        float x = omija.transform.position.x;
+        Assert.True(x - PlayerX > 1.5f);
+        Wait(0.2f);
+        Assert.Equal(x, omija.transform.position.x);
+        Assert.True(Until(() => omija.isAttacking, 3));
+        Assert.True(omija.transform.position.x - PlayerX < 1f);
+    }
+
+    [Fact]
+    public void TeleporterJumpsBehindThePlayerWhenHitThenDiesToTheSecondHit()
+    {
+        Game();
+        TeleportableEnemy tobi = Spawn<TeleportableEnemy>(4, "right");
+        Assert.True(Until(() => tobi.isNearPlayer));
+        Click("Right");
+        Assert.Equal("Teleporting", tobi.tag);
+        Assert.True(Until(() => tobi.tag == "Enemy", 1));
+        Assert.True(tobi.transform.position.x < PlayerX);
+        Assert.Equal("left", tobi.currentSide);
+        Assert.True(Until(() => tobi.isNearPlayer && !tobi.isTeleporting));
+        Click("Left");
+        Assert.True(Until(() => tobi.isDie, 0.5f));
+    }
+
+    [Fact]
+    public void AppearingEnemyShootsABombThatExplodesOnThePlayer()
+    {
+        Game();
+        AppearableEnemy kakka = Spawn<AppearableEnemy>(6, "right");
+        kakka.percent_skill_attack = 0;
+        float x = kakka.transform.position.x;
+        Assert.True(x - PlayerX < 3.6f);
+        Wait(0.3f);
+        Assert.Equal(x, kakka.transform.position.x);
+        Assert.True(Until(() => Engine.Find<AutExplosionSkill>().Any(), 2));
+        AutExplosionSkill bomb = Engine.Find<AutExplosionSkill>().Single();
+        Assert.True(Until(() => bomb.hasExplore, 3));
+        Assert.Equal(3, PlayerController.Instance.health);
+        Assert.True(Until(() => bomb == null, 1));
+        Assert.True(kakka.isAppear);
+    }
+
+    [Fact]
+    public void RobotStopsAtRangeAndShoots()
+    {
+        Game();
+        RobotEnemy robot = Spawn<RobotEnemy>(7, "left");
+        Assert.True(Until(() => robot.isNearPlayer));
+        Assert.True(PlayerX - robot.transform.position.x > 2);
+        Assert.Equal("SkillAttack", robot.animator.currentState);
+        Assert.True(Until(() => PlayerController.Instance.health == 3, 3));
+    }
+
+    [Fact]
+    public void ANonLethalHitStunsAndPullsBackThenTheStunEnds()
+    {
+        Game();
+        EnemyScript brute = Spawn<EnemyScript>(5, "right");
+        Assert.True(Until(() => brute.isNearPlayer));
+        float x = brute.transform.position.x;
+        Click("Right");
+        Assert.True(brute.isStun);
+        Assert.Equal("GetHit", brute.animator.currentState);
+        Wait(0.3f);
+        Assert.Equal(x + 0.5f, brute.transform.position.x, 2);
+        Assert.True(Until(() => !brute.isStun, 1));
+        Assert.False(brute.isDie);
+        Assert.Equal(1, brute.health);
+    }
+
+    [Fact]
+    public void DamageOverkillsAndSkillsKillWhateverTheHealth()
+    {
+        Game();
+        EnemyScript brute = Spawn<EnemyScript>(5, "right");
+        brute.Die(0);
+        Assert.True(brute.isStun);
+        Assert.False(brute.isDie);
+        brute.Die(3);
+        Assert.True(brute.isDie);
+        Assert.Equal(-1, brute.health);
+        EnemyScript trung = Spawn<EnemyScript>(8, "left");
+        trung.DieBySkill();
+        Assert.True(trung.isDie);
+        Assert.Equal(2, DataScript.Instance.currentScore);
+        Assert.Equal(2, Spawner.instance.numberEnemyKilled);
+        Assert.True(Until(() => brute == null && trung == null, 1));
+    }
+}
