@@ -63,8 +63,9 @@ public class MenuTests : GameTest
         Click("Previous");
         Click("Play");
         Assert.Equal(2, Application.loadedLevel);
-        Assert.Equal(0, PlayerPrefs.GetInt("firstTime"));
-        Load(0);
+        TutorialControler.instance.Ready();
+        Engine.Frame();
+        Engine.Frame();
         Click("Play");
         Assert.Equal(1, Application.loadedLevel);
     }
