@@ -51,24 +51,18 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start");
             }
-            foreach (Behaviour b in Behaviours(true))
-            {
-                Call(b, "Update");
-            }
+            Each("Update");
             foreach (MonoBehaviour b in Behaviours(false).OfType<MonoBehaviour>())
             {
                 foreach (Coroutine c in b.coroutines.ToArray())
                 {
                     if (b.coroutines.Contains(c) && Time.frameCount >= c.resumeFrame && Time.time >= c.resumeTime && b.gameObject.activeInHierarchy && b.Alive)
                     {
-                        c.Step();
+                        Guard(b.GetType().Name + " coroutine", c.Step);
                     }
                 }
             }
-            foreach (Behaviour b in Behaviours(true))
-            {
-                Call(b, "LateUpdate");
-            }
+            Each("LateUpdate");
             for (int i = 0; i < destroys.Count; i++)
             {
                 if (destroys[i].Value <= Time.time)
@@ -113,7 +107,9 @@ namespace UnityEngine
         public static bool Click(string name)
         {
             UI.Button button = Find<UI.Button>().FirstOrDefault(b => b.name == name);
-            return button != null && button.Click();
+            bool clicked = false;
+            Guard("click " + name, () => clicked = button != null && button.Click());
+            return clicked;
         }
 
         /// <summary>Every live component of type T on the active objects of the scene.</summary>
@@ -391,13 +387,31 @@ namespace UnityEngine
             {
                 return;
             }
+            Guard(b.GetType().Name + "." + method, () => m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg }));
+        }
+
+        /// <summary>Update or LateUpdate on each behaviour still active and enabled when its turn comes.</summary>
+        private static void Each(string method)
+        {
+            foreach (Behaviour b in Behaviours(true))
+            {
+                if (b.enabled && b.gameObject.activeInHierarchy)
+                {
+                    Call(b, method);
+                }
+            }
+        }
+
+        /// <summary>As in the engine, an exception in a script is logged and the frame goes on.</summary>
+        private static void Guard(string where, Action action)
+        {
             try
             {
-                m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
+                action();
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                Debug.Log("Exception in " + b.GetType().Name + "." + method + ": " + e.InnerException);
+                Debug.Log("Exception in " + where + ": " + (e is TargetInvocationException ? e.InnerException : e));
             }
         }
 
