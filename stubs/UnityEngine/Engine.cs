@@ -144,15 +144,13 @@ namespace UnityEngine
         private static void LoadLevel(int level)
         {
             Application.loadedLevel = level;
+            int kept = objects.Count;
             building = true;
             scenes[level]();
             building = false;
-            foreach (GameObject go in objects.ToArray())
+            foreach (GameObject go in objects.Skip(kept).Where(o => o.transform.parent == null && o.activeSelf).ToArray())
             {
-                if (go.activeInHierarchy)
-                {
-                    WakeObject(go);
-                }
+                WakeObject(go);
             }
         }
 
