@@ -257,7 +257,7 @@ public static class Scenes
     /// kunai and has the rasengan centre skill; kind 1 throws a blast and a shuriken and breathes fire;
     /// kind 2 moves fast, places clay mines, throws an exploding item and transforms for fast moves.
     /// </summary>
-    public static PlayerController Player(int id, bool withCamera)
+    static PlayerController Player(int id, bool withCamera)
     {
         int kind = id % 3;
         GameObject go = Obj("Player", null, 0, -1.1f, tag: "Player");
@@ -317,9 +317,7 @@ public static class Scenes
         }
         else
         {
-            ThrowItem bomb = Projectile<ThrowItem>("ExplodingKunai", true).GetComponent<ThrowItem>();
-            bomb.hasExplosionEffect = true;
-            player.skillObjects = new[] { Projectile<ClayRet>("Clay", true), bomb.gameObject };
+            player.skillObjects = new[] { Projectile<ClayRet>("Clay", true), Projectile<ThrowItem>("ExplodingKunai", true) };
             GameObject counter = Obj("FastMoveCounter", go.transform, 0, 1, false);
             Anim(counter, "Count", ("Count", Clip(5f, null, Ev(4.9f, "FinishTransform", null, go), Ev(4.95f, "SetActive", false, counter))));
             FastMovePlayerControler fast = (FastMovePlayerControler)player;
@@ -360,6 +358,7 @@ public static class Scenes
             if (p is ThrowItem t)
             {
                 t.moveSpeedX = 8;
+                t.hasExplosionEffect = explodes;
             }
             if (p is MiniBlast b)
             {
@@ -370,10 +369,6 @@ public static class Scenes
                 r.moveSpeed = 7;
             }
         });
-        if (explodes && typeof(T) == typeof(StrongThrowItem))
-        {
-            go.GetComponent<StrongThrowItem>().hasExplosionEffect = true;
-        }
         return Engine.Prefab(go);
     }
 
