@@ -46,7 +46,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += dt;
             Triggers();
-            foreach (Behaviour b in Behaviours(true).Where(b => !b.started).ToList())
+            foreach (Behaviour b in Behaviours(true).Where(b => !b.started))
             {
                 b.started = true;
                 Call(b, "Start");
@@ -331,17 +331,13 @@ namespace UnityEngine
             }
         }
 
-        private static IEnumerable<Behaviour> Behaviours(bool enabledOnly)
+        /// <summary>The awoken behaviours of the active objects, less those whose object is destroyed this frame.</summary>
+        private static List<Behaviour> Behaviours(bool enabledOnly)
         {
-            List<Behaviour> list = new List<Behaviour>();
-            foreach (GameObject go in objects.ToArray())
-            {
-                if (go.activeInHierarchy && !destroys.Any(d => d.Value <= Time.time && ReferenceEquals(d.Key, go)))
-                {
-                    list.AddRange(go.components.OfType<Behaviour>().Where(b => b.awoken && (b.enabled || !enabledOnly)));
-                }
-            }
-            return list.Where(b => b.Alive && b.gameObject.activeInHierarchy && (b.enabled || !enabledOnly));
+            return objects.Where(go => go.activeInHierarchy && !destroys.Any(d => d.Value <= Time.time && ReferenceEquals(d.Key, go)))
+                .SelectMany(go => go.components.OfType<Behaviour>())
+                .Where(b => b.awoken && b.Alive && (b.enabled || !enabledOnly))
+                .ToList();
         }
 
         private static void Triggers()
