@@ -419,7 +419,7 @@ public static class Scenes
         Anim(go, "Running",
             ("Attack", Clip(0.6f, null, Ev(0.3f, "CastAttack"))),
             ("Idle", Loop()),
-            ("GetHit", Clip(0.3f, null)),
+            ("GetHit", Clip(0.3f, null, Ev(0.25f, "EndStun"))),
             ("Dying", Clip(0.5f, null, Ev(0.45f, "Remove"))),
             ("PrepareFastAttack", Clip(0.5f, null, Ev(0.45f, "FastAttack"))),
             ("FastAttack", Loop()),

@@ -45,7 +45,7 @@ public class EnemyScript : AbstractEnemyScript {
     void Update()
     {
         detector.DrawRay((Vector2)rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
-        if (isRunning && !isAttacking && !isDie)
+        if (isRunning && !isAttacking && !isDie && !isStun)
         {
             // Translate defaults to local space, so the rotation of the object decides which way a
             // positive moveSpeed goes.
@@ -154,8 +154,8 @@ public class EnemyScript : AbstractEnemyScript {
         {
             isStun = true;
             isRunning = false;
-            // This also cancels AutoReturnToIdle, so isAttacking stays true until EndStun clears
-            // it.
+            // This also cancels AutoReturnToIdle, so an attacking enemy's isAttacking stays true
+            // until EndStun clears it.
             StopAllCoroutines();
             animator.Play("GetHit");
             stunCooldown = MAX_STUN_COOLDOWN;

@@ -32,7 +32,7 @@ public class LongAttacker : EnemyScript {
 
         detector.DrawRay((Vector2)rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
 
-        if (isRunning && !isAttacking && !isDie)
+        if (isRunning && !isAttacking && !isDie && !isStun)
         {
             transform.Translate(new Vector2(moveSpeed * Time.deltaTime, 0));
         }

@@ -96,17 +96,28 @@ public class EnemyTests : GameTest
     public void ANonLethalHitStunsAndPullsBackThenTheStunEnds()
     {
         Game();
-        EnemyScript brute = Spawn<EnemyScript>(5, "right");
-        Assert.True(Until(() => brute.isNearPlayer));
-        float x = brute.transform.position.x;
-        Click("Right");
-        Assert.True(brute.isStun);
-        Assert.Equal("GetHit", brute.animator.currentState);
-        Wait(0.3f);
-        Assert.Equal(x + 0.5f, brute.transform.position.x, 2);
-        Assert.True(Until(() => !brute.isStun, 1));
-        Assert.False(brute.isDie);
-        Assert.Equal(1, brute.health);
+        PlayerController.Instance.health = 9;
+        foreach (int type in new[] { 5, 8 })
+        {
+            foreach (bool walking in new[] { false, true })
+            {
+                EnemyScript enemy = Spawn<EnemyScript>(type, "right");
+                Assert.True(Until(() => walking ? enemy.transform.position.x - PlayerX < 1.5f : enemy.isAttacking));
+                float x = enemy.transform.position.x;
+                Click("Right");
+                Assert.True(Until(() => enemy.isStun, 0.3f));
+                Assert.Equal("GetHit", enemy.animator.currentState);
+                Wait(0.2f);
+                Assert.True(enemy.transform.position.x > x);
+                int health = PlayerController.Instance.health;
+                Assert.True(Until(() => !enemy.isStun, 1));
+                Assert.True(Until(() => PlayerController.Instance.health < health, 3));
+                Assert.False(enemy.isDie);
+                Assert.Equal(1, enemy.health);
+                Click("Right");
+                Assert.True(Until(() => enemy.isDie, 0.5f));
+            }
+        }
     }
 
     [Fact]
