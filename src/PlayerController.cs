@@ -106,7 +106,7 @@ public class PlayerController : AbstractPlayerController
 	}
 
 	/// <summary>
-	/// Enters the skill state and spends one item.
+	/// Enters the skill state and spends one item; the last one locks every skill button in the scene.
 	/// </summary>
 	public void UseSkill ()
 	{
@@ -115,6 +115,17 @@ public class PlayerController : AbstractPlayerController
 		isAttacking = true;
 		DataScript.Instance.UseItem ();
 		UI_Item.instance.UpdateItem ();
+		if (DataScript.item <= 0) {
+			if (Skill1ButtonsControl.instance != null) {
+				Skill1ButtonsControl.instance.Refresh ();
+			}
+			if (Skill2ButtonsControl.instance != null) {
+				Skill2ButtonsControl.instance.Refresh ();
+			}
+			if (SkillCenterButton.instance != null) {
+				SkillCenterButton.instance.Refresh ();
+			}
+		}
 	}
 
 	/// <summary>

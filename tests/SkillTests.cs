@@ -55,6 +55,9 @@ public class SkillTests : GameTest
         Assert.Equal(0, DataScript.item);
         Assert.False(Usable("Skill1Left"));
         Assert.False(Usable("Skill1Right"));
+        Assert.False(Usable("SkillCenter"));
+        Engine.Click("Skill2Left");
+        Assert.Equal(0, DataScript.item);
     }
 
     [Fact]
