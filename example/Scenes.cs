@@ -368,6 +368,10 @@ public static class Scenes
             {
                 r.moveSpeed = 7;
             }
+            if (p is ClayRet c)
+            {
+                c.moveSpeed = 6;
+            }
         });
         return Engine.Prefab(go);
     }

@@ -1,12 +1,20 @@
 using UnityEngine;
 
 /// <summary>
-/// A clay mine the player places. It explodes when an enemy touches it or finds it with its ray, and
-/// kills the enemies it touches.
+/// A clay the player throws. It flies along its local x and explodes on the first enemy it touches,
+/// or where an enemy's ray or bomb finds it, and kills the enemies it touches.
 /// </summary>
 public class ClayRet : MonoBehaviour
 {
 	public bool hasExplosion;
+	public float moveSpeed;
+
+	void Update ()
+	{
+		if (!hasExplosion) {
+			transform.Translate (new Vector2 (moveSpeed * Time.deltaTime, 0));
+		}
+	}
 
 	void OnTriggerEnter2D (Collider2D other)
 	{

@@ -29,13 +29,18 @@ public class SkillTests : GameTest
     }
 
     [Fact]
-    public void ClayMineKillsTheChargerThatRunsIntoIt()
+    public void ClayFliesToAZombieOnEitherSideAndKillsIt()
     {
         Game(2);
-        FastAttackEnemy volka = Spawn<FastAttackEnemy>(2, "right");
-        Assert.True(Until(() => volka.hasStop));
-        Click("Skill1Right");
-        Assert.True(Until(() => volka.isDie, 1.5f));
+        foreach (string side in new[] { "right", "left" })
+        {
+            EnemyScript zombie = Spawn<EnemyScript>(1, side);
+            int items = DataScript.item;
+            Click(side == "right" ? "Skill1Right" : "Skill1Left");
+            Assert.True(Until(() => zombie.isDie, 1.5f));
+            Assert.Equal(0f, PlayerController.Instance.transform.position.x);
+            Assert.Equal(items - 1, DataScript.item);
+        }
     }
 
     [Fact]
