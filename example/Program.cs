@@ -27,7 +27,13 @@ public static class Program
                 continue;
             }
             Console.WriteLine("> " + line.Trim());
+            int loads = Engine.levelsLoaded;
             Run(words);
+            if (Engine.levelsLoaded != loads)
+            {
+                // a scene loaded at the end of the frame is shown after its first frame, where Start runs
+                Engine.Frame();
+            }
             Print();
         }
         Engine.Quit();
@@ -68,15 +74,25 @@ public static class Program
         {
             Console.WriteLine("  " + text.name + ": " + text.text);
         }
+        foreach (Image image in Engine.Find<Image>().Where(i => i.sprite != null))
+        {
+            Console.WriteLine("  image " + image.name + ": " + image.sprite.name);
+        }
         foreach (GameObject panel in Engine.Find<Transform>().Select(t => t.gameObject).Where(g => g.name.EndsWith("Panel") && g.GetComponent<ScorePanel>() == null))
         {
             Console.WriteLine("  panel " + panel.name);
         }
         AdClient banner = AdmobManager.Instance == null ? null : AdmobManager.Instance.bannerClient as AdClient;
         Console.WriteLine("  banner " + (banner != null && banner.visible ? "shown" : "hidden"));
+        Console.WriteLine("  buttons: " + string.Join(", ", Engine.Find<Button>().Where(b => b.interactable).Select(b => b.name)));
+        GameObject hand = Engine.FindObject("Hand");
+        if (hand != null && hand.activeInHierarchy)
+        {
+            Console.WriteLine("  hand " + (hand.transform.position.x > 0 ? "right" : "left"));
+        }
         if (Application.loadedLevel > 0 && PlayerController.Instance != null)
         {
-            Console.WriteLine("  player x=" + PlayerController.Instance.transform.position.x.ToString("0.00", CultureInfo.InvariantCulture));
+            Console.WriteLine("  player x=" + PlayerController.Instance.transform.position.x.ToString("0.00", CultureInfo.InvariantCulture) + " health=" + PlayerController.Instance.health);
             foreach (AbstractEnemyScript enemy in Engine.Find<AbstractEnemyScript>())
             {
                 Console.WriteLine("  enemy " + enemy.name + " x=" + enemy.transform.position.x.ToString("0.00", CultureInfo.InvariantCulture) + (enemy.tag == "Enemy_Die" ? " (dying)" : ""));

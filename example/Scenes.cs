@@ -142,6 +142,7 @@ public static class Scenes
         GameObject welcome = Obj("WelcomePanel", ui, active: false);
         Label("WelcomeText", welcome.transform, "Welcome! Unlock a character to begin.");
         GameObject hint = Obj("UnlockHint", ui, active: false);
+        Add<Image>(hint, i => i.sprite = new Sprite { name = "arrow" });
         TutorialStateMachine guide = Add<TutorialStateMachine>(Obj("TutorialStateMachine"), t =>
         {
             t.buttonGroup = buttonGroup;
@@ -336,6 +337,7 @@ public static class Scenes
         {
             GameObject camera = Obj("Camera", go.transform, 0, 1.1f);
             Add<CameraScript>(camera);
+            Add<Camera>(camera, c => c.orthographicSize = 3.9f);
             GameObject leftEdge = Obj("BoxPointLeft", camera.transform, -6.5f, -1.1f, tag: "BoxPointLeft");
             Add<BoxPointLeft>(leftEdge);
             Box(leftEdge, 0.2f, 4f, true);
@@ -351,6 +353,7 @@ public static class Scenes
     {
         GameObject go = Obj(name, null, 0, 0, tag: "Skill");
         Box(go, 0.4f, 0.4f, true);
+        Add<SpriteRenderer>(go);
         AnimationClip explosion = Clip(0.5f, null, Ev(0.3f, "Dissapear"), Ev(0.45f, typeof(T) == typeof(ClayRet) ? "Remove" : "RemoveObject"));
         Anim(go, "Fly", ("Explosion", explosion));
         Add<T>(go, p =>
@@ -408,7 +411,7 @@ public static class Scenes
 
     static void Hud(Transform ui)
     {
-        Add<ScorePanel>(Obj("ScorePanel"), s => s.scoreTxt = Label("Score", ui));
+        Add<ScorePanel>(Obj("ScorePanel"), s => s.scoreTxt = Label("Score", ui, "0"));
         Add<UI_Coin>(Obj("UI_Coin"), c => c.txt_numCoin = Label("GameCoins", ui));
         Add<UI_Item>(Obj("UI_Item"), i => i.txt_numItem = Label("GameItems", ui));
     }
@@ -546,7 +549,7 @@ public static class Scenes
     static Skill2Button SkillButton(string name, Transform ui, bool isRight)
     {
         Button button = Btn(name, ui, () => { });
-        Image lockImage = Add<Image>(Obj(name + "Lock", button.transform));
+        Image lockImage = Add<Image>(Obj(name + "Lock", button.transform), i => i.sprite = new Sprite { name = "lock" });
         Skill2Button skill = Add<Skill2Button>(button.gameObject, b => { b.foreGround = lockImage; b.isRight = isRight; });
         button.onClick.AddListener(skill.UseSkill);
         return skill;

@@ -41,6 +41,11 @@ public class ClayRet : MonoBehaviour
 		}
 	}
 
+	void OnBecameInvisible ()
+	{
+		Destroy (gameObject);
+	}
+
 	//use this for animation
 	public void Remove ()
 	{

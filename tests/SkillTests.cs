@@ -44,6 +44,17 @@ public class SkillTests : GameTest
     }
 
     [Fact]
+    public void AMissedKunaiIsGoneOnceItLeavesTheView()
+    {
+        Game();
+        Click("Skill1Right");
+        Assert.True(Until(() => Engine.Find<ThrowItem>().Any(), 0.5f));
+        ThrowItem kunai = Engine.Find<ThrowItem>().Single();
+        Assert.True(Until(() => kunai.transform.position.x > 6.5f, 1));
+        Assert.True(Until(() => kunai == null, 0.1f));
+    }
+
+    [Fact]
     public void SkillButtonsLockWhileUsedAndWhenItemsRunOut()
     {
         PlayerPrefs.SetInt("Item", 2);

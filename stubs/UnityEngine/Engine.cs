@@ -17,6 +17,7 @@ namespace UnityEngine
         private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         private static int pendingLevel = -1;
         internal static bool building;
+        public static int levelsLoaded;
 
         public static void RegisterScene(int index, Action build)
         {
@@ -63,6 +64,7 @@ namespace UnityEngine
                 }
             }
             Each("LateUpdate");
+            Visibility();
             for (int i = 0; i < destroys.Count; i++)
             {
                 if (destroys[i].Value <= Time.time)
@@ -144,6 +146,7 @@ namespace UnityEngine
         private static void LoadLevel(int level)
         {
             Application.loadedLevel = level;
+            levelsLoaded++;
             int kept = objects.Count;
             building = true;
             scenes[level]();
@@ -361,6 +364,22 @@ namespace UnityEngine
                 }
             }
             touching = now;
+        }
+
+        /// <summary>OnBecameInvisible, once, to a rendered object that leaves the camera's view.</summary>
+        private static void Visibility()
+        {
+            Camera view = Find<Camera>().FirstOrDefault();
+            foreach (Renderer r in view == null ? new List<Renderer>() : Find<Renderer>())
+            {
+                Vector3 d = r.transform.position - view.transform.position;
+                bool visible = Math.Abs(d.x) <= view.orthographicSize * Screen.width / Screen.height && Math.Abs(d.y) <= view.orthographicSize;
+                if (r.isVisible && !visible)
+                {
+                    Message(r.gameObject, "OnBecameInvisible", null);
+                }
+                r.isVisible = visible;
+            }
         }
 
         private static void Message(GameObject go, string method, object arg)

@@ -150,6 +150,13 @@ namespace UnityEngine
     public class Renderer : Behaviour
     {
         public string sortingLayerName;
+        public bool isVisible { get; internal set; }
+    }
+
+    /// <summary>The view: orthographicSize is half its height, and its width follows the screen's aspect.</summary>
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 5f;
     }
 
     public class SpriteRenderer : Renderer
