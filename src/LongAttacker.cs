@@ -20,8 +20,6 @@ public class LongAttacker : EnemyScript {
 
         distanceWhenStop = UnityEngine.Random.Range(2.5f, 3.5f);
         attackLength = distanceWhenStop;
-        // The detection range always starts at 2.5 units.
-        attackLength = 2.5f;
         originalSpeed = moveSpeed;
 
     }

@@ -33,7 +33,7 @@ public class RobotEnemy : AbstractEnemyScript
     {
         // The ray points along currentDirection, not currentSide. SetSide keeps the two opposite.
         detector.DrawRay(rayOrigion.position, currentDirection == "right" ? Vector2.right : Vector2.left, attackLength);
-        if (isRunning && !isAttacking && !isDie)
+        if (isRunning && !isAttacking && !isDie && !isStun)
         {
             transform.Translate(new Vector2(moveSpeed * Time.deltaTime, 0));
         }

@@ -148,7 +148,7 @@ public class SoundManager : MonoBehaviour {
 		MakeNormalSound (sword);
 	}
 	public void MakeClickSound(){
-		MakeNormalSound (switchSound);
+		MakeNormalSound (click);
 	}
 	public void MakeSwitchSound(){
 		MakeNormalSound (switchSound);

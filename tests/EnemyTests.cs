@@ -82,10 +82,16 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void RobotStopsAtRangeAndShoots()
+    public void RobotStandsStillWhileStunnedThenStopsAtRangeAndShoots()
     {
         Game();
         RobotEnemy robot = Spawn<RobotEnemy>(7, "left");
+        robot.transform.position = new Vector3(PlayerX - 3.5f, robot.transform.position.y, 0);
+        Click("Skill1Left");
+        Assert.True(Until(() => robot.isStun, 1));
+        float x = robot.transform.position.x;
+        Wait(0.2f);
+        Assert.Equal(x, robot.transform.position.x);
         Assert.True(Until(() => robot.isNearPlayer));
         Assert.True(PlayerX - robot.transform.position.x > 2);
         Assert.Equal("SkillAttack", robot.animator.currentState);
