@@ -24,13 +24,13 @@ public class AppearableEnemy : EnemyScript {
     // Update is called once per frame
     void Update () {
 
-        detector.DrawRay ((Vector2)rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
+        detector.DrawRay (rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
 
 		if (isRunning && !isAttacking && !isDie && isAppear) {
 			transform.Translate (new Vector2 (moveSpeed * Time.deltaTime, 0));
 		}
 
-		hits = detector.DetectedCollision ((Vector2)rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
+		hits = detector.DetectedCollision (rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
 
         checkNearPlayer = false;
 
@@ -92,7 +92,7 @@ public class AppearableEnemy : EnemyScript {
 
     public void Shoot()
     {
-        GameObject skill = Instantiate(skillObject, spawmSkillPoint.position, spawmSkillPoint.rotation) as GameObject;
+        GameObject skill = Instantiate(skillObject, spawmSkillPoint.position, spawmSkillPoint.rotation);
         // The spawned object must handle SetSide(string) to learn which side it was fired from.
         skill.SendMessage("SetSide", currentSide);
     }

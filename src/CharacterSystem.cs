@@ -115,8 +115,7 @@ public class CharacterSystem : MonoBehaviour {
 	{
 		// Unlock flags live under the bare id as the PlayerPrefs key, e.g. id 3 is key "3" with
 		// value 1; an absent key reads 0, meaning locked.
-		string tempChar = id.ToString();
-		if (PlayerPrefs.GetInt(tempChar) == 1)
+		if (PlayerPrefs.GetInt(id.ToString()) == 1)
 			return true;
 		else
 			return false;
@@ -200,14 +199,11 @@ public class CharacterSystem : MonoBehaviour {
 
 	public void Unlock()
 	{
-        
-		string tempChar = currentId.ToString();
-
 		// The flag is saved before the coins are taken, so the purchase is recorded even if
 		// BuyCharacter fails.
 		if (DataScript.coin >= GetPriceOfChar(currentId))
 		{
-			PlayerPrefs.SetInt(tempChar, 1);
+			PlayerPrefs.SetInt(currentId.ToString(), 1);
 			PlayerPrefs.Save();
             DataScript.Instance.BuyCharacter(GetPriceOfChar(currentId));
 

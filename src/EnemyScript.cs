@@ -44,7 +44,7 @@ public class EnemyScript : AbstractEnemyScript {
     // Update is called once per frame
     void Update()
     {
-        detector.DrawRay((Vector2)rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
+        detector.DrawRay(rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
         if (isRunning && !isAttacking && !isDie && !isStun)
         {
             // Translate defaults to local space, so the rotation of the object decides which way a
@@ -55,7 +55,7 @@ public class EnemyScript : AbstractEnemyScript {
             
         }
 
-        hits = detector.DetectedCollision((Vector2)rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
+        hits = detector.DetectedCollision(rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
         // This is reset every frame, so the enemy starts running again as soon as the player
         // leaves the ray.
         checkNearPlayer = false;
@@ -110,7 +110,7 @@ public class EnemyScript : AbstractEnemyScript {
 	public void CastAttack(){
 		// The ray is cast again at strike time, so a player who stepped out of range since Attack
 		// began is not hit. The player needs an AbstractPlayerController.
-		hits = detector.DetectedCollision ((Vector2)rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
+		hits = detector.DetectedCollision (rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
 		if (hits.Length > 1) {
 			foreach (RaycastHit2D hit in hits) {
 				if (hit.collider.tag == "Player") {

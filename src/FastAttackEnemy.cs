@@ -29,14 +29,14 @@ public class FastAttackEnemy : EnemyScript {
     void Update()
     {
 
-        detector.DrawRay((Vector2)rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
+        detector.DrawRay(rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
 
         if (isRunning && !isAttacking && !isDie)
         {
             transform.Translate(new Vector2(moveSpeed * Time.deltaTime, 0));
         }
 
-        hits = detector.DetectedCollision((Vector2)rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
+        hits = detector.DetectedCollision(rayOrigion.position, (currentDirection == "right") ? Vector2.right : Vector2.left, attackLength);
         // checkNearPlayer is never set true here, so the Attack branch below never fires.
         checkNearPlayer = false;
         if (hits.Length > 1 && !isDie)

@@ -80,7 +80,7 @@ public class RobotEnemy : AbstractEnemyScript
 
     public void Shoot()
     {
-        GameObject projectile = Instantiate(skillObject, spawmSkillPoint.position, spawmSkillPoint.rotation) as GameObject;
+        GameObject projectile = Instantiate(skillObject, spawmSkillPoint.position, spawmSkillPoint.rotation);
         projectile.SendMessage("SetSide", currentSide);
         SoundManager.Instance.MakeThrowSound();
     }
@@ -160,8 +160,6 @@ public class RobotEnemy : AbstractEnemyScript
     public override void Die()
     {
         base.Die();
-        float power = 220;
-        float jumpPower = 300;
         if (isDie)
         {
             return;
@@ -195,8 +193,6 @@ public class RobotEnemy : AbstractEnemyScript
     public override void Die(int damage)
     {
         base.Die();
-        float power = 220;
-        float jumpPower = 300;
         if (isDie)
         {
             return;
@@ -227,8 +223,6 @@ public class RobotEnemy : AbstractEnemyScript
     /// </summary>
     public override void DieBySkill()
     {
-        float power = 220;
-        float jumpPower = 300;
         if (isDie)
         {
             return;

@@ -145,7 +145,7 @@ public class Spawner : MonoBehaviour {
 			}          
 		}
 		// Types start at 1, so type n uses enemies[n - 1].
-		GameObject newEnemy = Instantiate (enemies [type - 1], spawnPosition, spawnPoints[spawnPointIndex].localRotation) as GameObject;
+		GameObject newEnemy = Instantiate (enemies [type - 1], spawnPosition, spawnPoints[spawnPointIndex].localRotation);
 		//set side
 		newEnemy.SendMessage("SetSide",(spawnPointIndex==0)?"right":"left");
 		//set speed

@@ -46,24 +46,24 @@ public class SpecialEffectsHelper : MonoBehaviour {
     public void GenCoin(Vector3 position){
         // Drops keep x and z but always spawn at height 0.4.
         Vector3 itemDropPos = new Vector3(position.x, 0.4f, position.z);
-        GameObject gameObject = (GameObject)Instantiate(coin, itemDropPos, Quaternion.identity);
+        Instantiate(coin, itemDropPos, Quaternion.identity);
     }
 
     public void GenWeapon(Vector3 position){
 
         Vector3 itemDropPos = new Vector3(position.x, 0.4f, position.z);
-        GameObject gameObject = (GameObject)Instantiate(weapon, itemDropPos, Quaternion.identity);
+        Instantiate(weapon, itemDropPos, Quaternion.identity);
 
     }
 
     public void GenHealth(Vector3 position){
         Vector3 itemDropPos = new Vector3(position.x, 0.4f, position.z);
-        GameObject gameObject = (GameObject)Instantiate(health, itemDropPos, Quaternion.identity);
+        Instantiate(health, itemDropPos, Quaternion.identity);
     }
 
     public void GenMana(Vector3 position){
         Vector3 itemDropPos = new Vector3(position.x, 0.4f, position.z);
-        GameObject gameObject = (GameObject)Instantiate (mana, itemDropPos , Quaternion.identity);
+        Instantiate(mana, itemDropPos , Quaternion.identity);
     }
 
     ParticleSystem instantiate(ParticleSystem prefab, Vector3 position, Quaternion rotation){
@@ -73,7 +73,7 @@ public class SpecialEffectsHelper : MonoBehaviour {
             prefab,
             new Vector3(position.x, position.y, 0),
             rotation
-        ) as ParticleSystem;
+        );
 
         // Make sure it will be destroyed
         newParticleSystem.GetComponent<Renderer>().sortingLayerName = "Effect";
