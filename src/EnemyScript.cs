@@ -126,8 +126,9 @@ public class EnemyScript : AbstractEnemyScript {
     {
         yield return new WaitForSeconds(smallDelayAfterAttack);
         animator.Play("Idle");
-        // This wait is delayToReturnIdle minus 0.3. With the default 0.3 there is no extra delay.
-        yield return new WaitForSeconds(delayToReturnIdle - 0.3f);
+        // This wait is delayToReturnIdle minus DELAY_TO_RETURN_IDLE. With the default 0.3 there is
+        // no extra delay.
+        yield return new WaitForSeconds(delayToReturnIdle - DELAY_TO_RETURN_IDLE);
         isAttacking = false;
         if (!isNearPlayer)
         {

@@ -108,7 +108,7 @@ public class RobotEnemy : AbstractEnemyScript
         animator.Play("Idle");
         // The default of 0.3 makes this wait zero. A value of 0.5 would add 0.2 s before
         // isAttacking clears.
-        yield return new WaitForSeconds(delayToReturnIdle - 0.3f);
+        yield return new WaitForSeconds(delayToReturnIdle - DELAY_TO_RETURN_IDLE);
         isAttacking = false;
         // If the player is still in range, Update calls Attack again on the next frame because
         // isAttacking is now false.
