@@ -12,7 +12,7 @@ public class BlinkScript : MonoBehaviour {
 	float blinkTime = 0.1f;
 	float duration = 1.2f;
 
-	public static float INVISiBLE_COOLDOWN = 1.5f;
+	public static float INVISIBLE_COOLDOWN = 1.5f;
 
 	float invisibleTime;
 
@@ -37,7 +37,7 @@ public class BlinkScript : MonoBehaviour {
 
 		PlayerController.Instance.canGetHit = false;
 
-		invisibleTime = INVISiBLE_COOLDOWN;
+		invisibleTime = INVISIBLE_COOLDOWN;
 
 
 		double i = 0;

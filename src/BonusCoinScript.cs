@@ -19,13 +19,13 @@ public class BonusCoinScript : MonoBehaviour
             PlayerPrefs.SetInt("rate", 0);
             PlayerPrefs.Save();
         }
-        int control = PlayerPrefs.GetInt("rate");
-        if (control <= numPlayToRate)
+        int playCount = PlayerPrefs.GetInt("rate");
+        if (playCount <= numPlayToRate)
         {
-            control++;
-            PlayerPrefs.SetInt("rate", control);
+            playCount++;
+            PlayerPrefs.SetInt("rate", playCount);
         }
-        else if (control == numPlayToRate + 1)
+        else if (playCount == numPlayToRate + 1)
         {
             demandPanel.SetActive(true);
         }

@@ -29,7 +29,7 @@ public class GameController : MonoBehaviour {
     void ProcessWhenGameStateChange()
     {
         Debug.Log("Gamestate change from " + GSM.lastGameState + " to " + GSM.gameState);
-        GameState curGs = GSM.lastGameState;
+        GameState lastState = GSM.lastGameState;
         switch (GSM.gameState)
         {
             case GameState.GameOver:
@@ -61,7 +61,7 @@ public class GameController : MonoBehaviour {
                 break;
             case GameState.Playing:
                 Time.timeScale = 1;
-                if (curGs == GameState.Paused)
+                if (lastState == GameState.Paused)
                 {
 					if (pausePanel != null) {
 						pausePanel.SetActive (false);

@@ -157,15 +157,15 @@ public class Spawner : MonoBehaviour {
 	protected void SetSpeedForEnemy(GameObject newEnemy){
 		// Levels up to 10 keep normal speed. Levels 11–15 get ×1.2, 16–25 get ×1.35, 26–35 get
 		// ×1.5, and above 35 get ×1.65.
-		int currentLevel = this.currentLevel.numLevel;
-		if (10 < currentLevel && currentLevel <= 15)
+		int numLevel = currentLevel.numLevel;
+		if (10 < numLevel && numLevel <= 15)
 		{
 			newEnemy.SendMessage ("MulSpeed", fastSpeed1);
-		}else if((15<currentLevel)&&(currentLevel<=25)){
+		}else if((15<numLevel)&&(numLevel<=25)){
 			newEnemy.SendMessage ("MulSpeed", fastSpeed2);
-		}else if((25<currentLevel)&&(currentLevel<=35)){
+		}else if((25<numLevel)&&(numLevel<=35)){
 			newEnemy.SendMessage ("MulSpeed", fastSpeed3);
-		}else if(currentLevel>25) {
+		}else if(numLevel>35) {
 			newEnemy.SendMessage ("MulSpeed", fastSpeed4);
 
 		} 
