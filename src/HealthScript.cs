@@ -7,13 +7,13 @@ public class HealthScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        numHealth.text = DataScript.Instance.GetNumItemHealth() + string.Empty;
+        numHealth.text = DataScript.Instance.GetNumItemHealth().ToString();
     }
 
     // Update is called once per frame
     void Update()
     {
         // Polled every frame so the count follows DataScript without a callback.
-        numHealth.text = DataScript.Instance.GetNumItemHealth() + string.Empty;
+        numHealth.text = DataScript.Instance.GetNumItemHealth().ToString();
     }
 }

@@ -52,7 +52,6 @@ public class LongAttacker : EnemyScript {
                         isRunning = false;                        
                         attackLength = originalAttackLength;
                         moveSpeed = 0;
-                        attackLength = originalAttackLength;
 						StartCoroutine ("StartMoveAgain");
                         break;
                     }

@@ -7,13 +7,13 @@ public class ManaScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        numMana.text = DataScript.Instance.GetNumItemMana() + string.Empty;
+        numMana.text = DataScript.Instance.GetNumItemMana().ToString();
     }
 
     // Update is called once per frame
     void Update()
     {
         // Polled every frame so the count follows DataScript without a callback.
-        numMana.text = DataScript.Instance.GetNumItemMana() + string.Empty;
+        numMana.text = DataScript.Instance.GetNumItemMana().ToString();
     }
 }

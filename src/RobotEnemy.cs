@@ -143,14 +143,7 @@ public class RobotEnemy : AbstractEnemyScript
             // After the retag the object no longer matches tag checks for "Enemy".
             gameObject.tag = "Enemy_Die";
             GetComponent<ItemDrop>().DropItem();
-            if (currentSide == "right")
-            {
-                animator.Play("Dying");
-            }
-            else
-            {
-                animator.Play("Dying");
-            }
+            animator.Play("Dying");
         }
     }
 
@@ -178,14 +171,7 @@ public class RobotEnemy : AbstractEnemyScript
             isDie = true;
             gameObject.tag = "Enemy_Die";
             GetComponent<ItemDrop>().DropItem();
-            if (currentSide == "right")
-            {
-                animator.Play("Dying");
-            }
-            else
-            {
-                animator.Play("Dying");
-            }
+            animator.Play("Dying");
             RealDie();
         }
     }
@@ -213,7 +199,6 @@ public class RobotEnemy : AbstractEnemyScript
             gameObject.tag = "Enemy_Die";
             GetComponent<ItemDrop>().DropItem();
             animator.Play("Dying");
-            animator.Play("Dying");
             RealDie();
         }
     }
@@ -233,14 +218,7 @@ public class RobotEnemy : AbstractEnemyScript
         gameObject.tag = "Enemy_Die";
         GetComponent<ItemDrop>().DropItem();
         SoundManager.Instance.MakeExplosionSound();
-        if (currentSide == "right")
-        {
-            animator.Play("Dying");
-        }
-        else
-        {
-            animator.Play("Dying");
-        }
+        animator.Play("Dying");
         RealDie();
     }
 

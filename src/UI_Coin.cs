@@ -13,17 +13,17 @@ public class UI_Coin : MonoBehaviour
     void Start()
     {
         // Shows 0 until UpdateCoin or SetUICoin is called.
-        txt_numCoin.text = 0 + string.Empty;
+        txt_numCoin.text = "0";
     }
 
     public void UpdateCoin()
     {
-        txt_numCoin.text = DataScript.coin + string.Empty;
+        txt_numCoin.text = DataScript.coin.ToString();
     }
 
     public void SetUICoin(int coin){
         // Shows GameController.Instance.currentCoin, which can differ from the DataScript.coin
         // used by UpdateCoin.
-        txt_numCoin.text = GameController.Instance.currentCoin + string.Empty;
+        txt_numCoin.text = GameController.Instance.currentCoin.ToString();
     }
 }

@@ -16,12 +16,12 @@ public class UI_Item : MonoBehaviour
     {
         // The text only changes here and in UpdateItem. Callers must call UpdateItem after
         // changing DataScript.item.
-        txt_numItem.text = DataScript.item + string.Empty;
+        txt_numItem.text = DataScript.item.ToString();
     }
 
     public void UpdateItem()
     {
-        txt_numItem.text = DataScript.item + string.Empty;
+        txt_numItem.text = DataScript.item.ToString();
     }
 
 }
