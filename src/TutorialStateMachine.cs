@@ -43,11 +43,10 @@ public class TutorialStateMachine : MonoBehaviour
 
 	public void PlayBtnClick ()
 	{
+		SoundManager.Instance.MakeClickSound ();
 		if (!CharacterSystem.instance.CanPlay ()) {
-			SoundManager.Instance.MakeClickSound ();
 			return;
 		}
-		SoundManager.Instance.MakeClickSound ();
 		CharacterSystem.instance.SaveCurrentId ();
 		if (!PlayerPrefs.HasKey ("firstTime") || PlayerPrefs.GetInt ("firstTime") != 0) {
 			PlayerPrefs.SetInt ("firstTime", 0);
